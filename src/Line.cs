@@ -13,9 +13,9 @@ public class Line {
     public Vector3 intersection(Line l) {
         Vector3 ii = new Vector3();
 
-        // Only the size of the cross products is used, so a is never negative, and parallel lines
-        // give a zero divisor.
-        float a = Vector3.Cross(l.p - p, l.v).magnitude / (Vector3.Cross(v, l.v).magnitude);
+        // The dot product keeps the sign, so a crossing behind p gives a negative a; parallel
+        // lines give a zero divisor.
+        float a = Vector3.Dot(Vector3.Cross(l.p - p, l.v), Vector3.Cross(v, l.v)) / Vector3.Cross(v, l.v).sqrMagnitude;
         ii = p + v*a;
         
         // A zero divisor yields NaN or infinity; it is only logged and the value is still

@@ -39,4 +39,10 @@ public class GeometryTests {
             Assert.Equal(new[] { t[i + 1] + n, t[i] + n, t[i + 2] + n }, new[] { t[half + i], t[half + i + 1], t[half + i + 2] });
         }
     }
+
+    [Fact]
+    public void linesThatCrossBehindTheStartPointMeetThere() {
+        Vector3 crossing = new Line(Vector3.zero, new Vector3(1, 0, 0)).intersection(new Line(new Vector3(-1, -1, 0), new Vector3(-1, 1, 0)));
+        Assert.True((crossing - new Vector3(-1, 0, 0)).magnitude < 1e-5f, crossing.ToString());
+    }
 }
