@@ -30,7 +30,7 @@ public class GameScene {
         camera.transform.position = new Vector3(0, 0, -8);
         add<Camera>(camera, "pixelWidth", 1080, "pixelHeight", 1920);
 
-        // Tagged only so that a reader can find it in the scene.
+        // Tagged only so that a test can find it in the scene.
         GameObject explosion = Engine.Asset(make("Explosion", "Explosion"));
         GameObject blade = make("Blade");
         blade.layer = Statics.SWORD_LAYER_VALUE;
