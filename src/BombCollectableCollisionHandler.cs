@@ -15,11 +15,12 @@ public class BombCollectableCollisionHandler : MonoBehaviour {
     }
 
     /// <summary>
-    /// Only a moving throw collects the pickup; a blade already stuck to the ball does not.
+    /// Only a moving throw collects the pickup; a blade already stuck to the ball does not, nor
+    /// does a throw that enters while the collected pickup waits to be destroyed.
     /// </summary>
     private void OnTriggerEnter(Collider other) {
         ThrowMovement throwMovement = other.gameObject.GetComponent<ThrowMovement>();
-        if (throwMovement != null && !throwMovement.getIsStopped()) {
+        if (throwMovement != null && !throwMovement.getIsStopped() && meshRenderer.enabled) {
             bombSystemController.gainBomb();
             // The mesh is hidden at once but the object lives 0.5 s longer so the sound can play.
             meshRenderer.enabled = false;
