@@ -25,9 +25,9 @@ public class CurvatureMaker
         Point v2 = new Point(p2, totalNumberOfVertices++);
         Point v3 = new Point(p3, totalNumberOfVertices++);
 
-        verticesList.Add(v1.getCorinates());
-        verticesList.Add(v2.getCorinates());
-        verticesList.Add(v3.getCorinates());
+        verticesList.Add(v1.getCoordinates());
+        verticesList.Add(v2.getCoordinates());
+        verticesList.Add(v3.getCoordinates());
 
         // Vertex indices come from totalNumberOfVertices in the same order as verticesList, so a
         // label is always the index of its vertex.
@@ -54,9 +54,9 @@ public class CurvatureMaker
     /// until all three pass the limit.
     /// </summary>
     private void fillVertexAndTriangleArrays_rec(Point p1, Point p2, Point p3) {
-        float d12 = (p1.getCorinates().normalized * curvRadius - p2.getCorinates().normalized * curvRadius).sqrMagnitude;
-        float d23 = (p2.getCorinates().normalized * curvRadius - p3.getCorinates().normalized * curvRadius).sqrMagnitude;
-        float d31 = (p1.getCorinates().normalized * curvRadius - p3.getCorinates().normalized * curvRadius).sqrMagnitude;
+        float d12 = (p1.getCoordinates().normalized * curvRadius - p2.getCoordinates().normalized * curvRadius).sqrMagnitude;
+        float d23 = (p2.getCoordinates().normalized * curvRadius - p3.getCoordinates().normalized * curvRadius).sqrMagnitude;
+        float d31 = (p1.getCoordinates().normalized * curvRadius - p3.getCoordinates().normalized * curvRadius).sqrMagnitude;
 
         if (d12 < lengthThresholdSqr && d23 < lengthThresholdSqr && d31 < lengthThresholdSqr) {
             triangleList.Add(p1.getLabel());
@@ -69,23 +69,23 @@ public class CurvatureMaker
         if (d12 > d23 && d12 > d31) {
             // The midpoint is not projected here; handleCurvature projects every vertex
             // afterwards.
-            Vector3 midPoint = (p1.getCorinates() + p2.getCorinates()) / 2;
+            Vector3 midPoint = (p1.getCoordinates() + p2.getCoordinates()) / 2;
             Point newPoint = new Point(midPoint, totalNumberOfVertices++);
-            verticesList.Add(newPoint.getCorinates());
+            verticesList.Add(newPoint.getCoordinates());
 
             fillVertexAndTriangleArrays_rec(newPoint, p2, p3);
             fillVertexAndTriangleArrays_rec(p1, newPoint, p3);
         }else if (d23 > d31) {
-            Vector3 midPoint = (p2.getCorinates() + p3.getCorinates()) / 2;
+            Vector3 midPoint = (p2.getCoordinates() + p3.getCoordinates()) / 2;
             Point newPoint = new Point(midPoint, totalNumberOfVertices++);
-            verticesList.Add(newPoint.getCorinates());
+            verticesList.Add(newPoint.getCoordinates());
 
             fillVertexAndTriangleArrays_rec(p1, p2, newPoint);
             fillVertexAndTriangleArrays_rec(p1, newPoint, p3);
         } else {
-            Vector3 midPoint = (p1.getCorinates() + p3.getCorinates()) / 2;
+            Vector3 midPoint = (p1.getCoordinates() + p3.getCoordinates()) / 2;
             Point newPoint = new Point(midPoint, totalNumberOfVertices++);
-            verticesList.Add(newPoint.getCorinates());
+            verticesList.Add(newPoint.getCoordinates());
 
             fillVertexAndTriangleArrays_rec(p1, p2, newPoint);
             fillVertexAndTriangleArrays_rec(newPoint, p2, p3);

@@ -5,11 +5,11 @@ using UnityEngine;
 /// </summary>
 public class Point
 {
-    Vector3 co_ordinations;
+    Vector3 coordinates;
     int label;
 
-    public Point(Vector3 newCo_ordination, int newLabel) {
-        this.co_ordinations = newCo_ordination;
+    public Point(Vector3 newCoordinates, int newLabel) {
+        this.coordinates = newCoordinates;
         this.label = newLabel;
     }
 
@@ -17,7 +17,7 @@ public class Point
         return label;
     }
 
-    public Vector3 getCorinates() {
-        return co_ordinations;
+    public Vector3 getCoordinates() {
+        return coordinates;
     }
 }
