@@ -18,7 +18,7 @@ public class SceneController : MonoBehaviour {
     static Text scoreValueText;
     static Text highScoreValueText;
     static Text newHighScoreTextValue;
-    static GameObject insidGameUI;
+    static GameObject insideGameUI;
     [SerializeField]
     GameObject bombCollectable;
     GameObject ball;
@@ -33,7 +33,7 @@ public class SceneController : MonoBehaviour {
         gameOverObj = GameObject.FindGameObjectWithTag(Statics.GAMEOVER_TAG);
         scoreValueText = GameObject.FindGameObjectWithTag(Statics.SCORE_VALUE_TAG).GetComponent<Text>();
         highScoreValueText = GameObject.FindGameObjectWithTag(Statics.HIGH_SCORE_TEXT_TAG).GetComponent<Text>();
-        insidGameUI = GameObject.FindGameObjectWithTag(Statics.INSIDE_GAME_UI_TAG);
+        insideGameUI = GameObject.FindGameObjectWithTag(Statics.INSIDE_GAME_UI_TAG);
         ball = GameObject.FindGameObjectWithTag(Statics.BALL_TAG);
 
         newHighScore = GameObject.FindGameObjectWithTag(Statics.NEW_HIGH_SCORE_TAG);
@@ -67,7 +67,7 @@ public class SceneController : MonoBehaviour {
     /// </summary>
     public static void gameOver() {
         gameOverObj.SetActive(true);
-        insidGameUI.SetActive(false);
+        insideGameUI.SetActive(false);
         if (highScore < currentScore) {
             newHighScore.SetActive(true);
             newHighScoreTextValue.text = currentScore.ToString();

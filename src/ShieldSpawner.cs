@@ -16,7 +16,7 @@ public class ShieldSpawner : MonoBehaviour {
         if (swordObjects.Count < 3)
             return;
 
-        Vector3[] points = UTILS.getPointsClocwise(swordObjects.ToArray());
+        Vector3[] points = UTILS.getPointsClockwise(swordObjects.ToArray());
         CurvatureMaker curvature = new CurvatureMaker(points[0], points[1], points[2], Statics.CURVATURE_RADIUS);
         Mesh mesh = new Mesh();
         mesh.vertices = curvature.getVertices();

@@ -26,7 +26,7 @@ public class UTILS
     /// <summary>
     /// Needs at least three objects and writes six entries, so it assumes exactly three.
     /// </summary>
-    public static Vector3[] getPointsClocwise(GameObject[] gobj) {
+    public static Vector3[] getPointsClockwise(GameObject[] gobj) {
         Vector3[] vectors = new Vector3[(gobj.Length) * 2];
         for(int i = 0; i < gobj.Length; i++) {
             // Takes the point one scaled unit back along each object's up axis.
