@@ -87,10 +87,9 @@ public class SceneController : MonoBehaviour {
     /// </summary>
     public void handleCollectableItem(int score) {
         if(score >= nextScoreToSpawnBomb) {
-            System.DateTime now = System.DateTime.Now;
             // Reseeds Unity's shared random state from the clock's milliseconds, which also
             // affects any other Random user.
-            UnityEngine.Random.InitState(now.Millisecond);
+            UnityEngine.Random.InitState(System.DateTime.Now.Millisecond);
             nextScoreToSpawnBomb = Mathf.Min(score + Statics.MAX_HITS_TO_SPAWN_COLLECTABLE, score+score/2);
             GameObject currentCollectable = Instantiate(bombCollectable, ball.transform);
             // The pickup sits at a random direction at a fixed distance from the ball's centre,

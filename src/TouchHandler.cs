@@ -24,7 +24,7 @@ public class TouchHandler : MonoBehaviour {
         audioSource.clip = shootingClip;
         audioSource.Play();
         // Rotated about Z so the throw's up axis, its direction of travel, points at the ball.
-        GameObject currentThrow = Instantiate(throwPrefab[currentThrowIndex], worldPoint, Quaternion.Euler(0, 0, UTILS.getZAngle(worldPoint)));
+        Instantiate(throwPrefab[currentThrowIndex], worldPoint, Quaternion.Euler(0, 0, UTILS.getZAngle(worldPoint)));
         if (isRotatorItem)
         {
             // Not done while a bomb is selected, because bomb throws turn off the rotator item.
