@@ -10,7 +10,7 @@ public class TouchHandler : MonoBehaviour {
     [SerializeField]
     AudioClip shootingClip;
 
-    int currentThrowIndex = 0;
+    int currentThrowIndex = Statics.SWORD_THROW_INDEX;
     Rotator rotator;
     AudioSource audioSource;
     bool isRotatorItem = true;

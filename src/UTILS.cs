@@ -10,13 +10,13 @@ public class UTILS
         if (v.x >= 0 && v.y >= 0) {
             // At x = 0 the division gives an infinite value, and Atan returns ±90 degrees, so the
             // result is still finite.
-            return Mathf.Atan((v.y) / (v.x)) * 180 / 3.1415927f + 90;
+            return Mathf.Atan((v.y) / (v.x)) * 180 / Mathf.PI + 90;
         }else if (v.x <= 0 && v.y >= 0) {
-            return -90 + Mathf.Atan((v.y) / (v.x)) * 180 / 3.1415927f;
+            return -90 + Mathf.Atan((v.y) / (v.x)) * 180 / Mathf.PI;
         }else if (v.x >= 0 && v.y <= 0) {
-            return Mathf.Atan((v.y) / (v.x)) * 180 / 3.1415927f + 90;
+            return Mathf.Atan((v.y) / (v.x)) * 180 / Mathf.PI + 90;
         }else if (v.x <= 0 && v.y <= 0) {
-            return Mathf.Atan((v.y) / (v.x)) * 180 / 3.1415927f - 90;
+            return Mathf.Atan((v.y) / (v.x)) * 180 / Mathf.PI - 90;
         }
 
         // Only reached when a component is NaN.
@@ -43,10 +43,11 @@ public class UTILS
             vectors[2] = temp;
             l *= -1;
         }
-        // The last three are copies moved 0.01 against the normal, giving a thin second layer.
-        vectors[3] = vectors[0 ] - l * .01f;
-        vectors[4] = vectors[1] - l * .01f;
-        vectors[5] = vectors[2] - l * .01f;
+        // The last three are copies moved the shield's thickness against the normal, giving a thin
+        // second layer.
+        vectors[3] = vectors[0 ] - l * Statics.CURVATURE_THICKNESS;
+        vectors[4] = vectors[1] - l * Statics.CURVATURE_THICKNESS;
+        vectors[5] = vectors[2] - l * Statics.CURVATURE_THICKNESS;
 
         return vectors;
     }

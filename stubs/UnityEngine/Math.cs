@@ -109,6 +109,7 @@ namespace UnityEngine {
     }
 
     public static class Mathf {
+        public const float PI = (float)Math.PI;
         public static float Atan(float f) => (float)Math.Atan(f);
         public static float Min(float a, float b) => Math.Min(a, b);
         public static int Min(int a, int b) => Math.Min(a, b);
